@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum EWheels
+{
+	eWheels_Alloys = 0,
+    eWheels_WheelCap = 1,
+};

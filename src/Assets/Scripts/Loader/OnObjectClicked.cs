@@ -1,0 +1,4 @@
+using UnityEngine;
+using utils.OpenClose;
+
+public delegate void OnObjectClicked(int id, OpenCloseObject refObj);
