@@ -431,7 +431,7 @@ public class MainScript : MonoBehaviour
 
 	void ShowOriginalWheels()
 	{
-		if(	AppModel.pCurrentVariant.WheelType == EWheels.eWheels_Alloy)
+		if(	AppModel.pCurrentVariant.WheelType == EWheels.eWheels_Alloys)
 		{
 			if(	GameObject.Find ("Alloys") != null &&
 				GameObject.Find ("Alloys").renderer != null)

@@ -13,6 +13,7 @@ namespace utils.Direction
 		eDirection_DownRight   = 5,
 		eDirection_UpRight     = 6,
 		eDirection_DownLeft    = 7,
-		eDirection_None        = 8
+		eDirection_None        = 8,
+		eDirection_Default     = 9
 	};
 }

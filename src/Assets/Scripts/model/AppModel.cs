@@ -9,6 +9,7 @@ namespace model
 #region globalConsts
 			public static string sBuildType			= "STANDALONE";
 			public static string sBaseURL			= "jar:file://" + Application.dataPath + "!/assets/android";
+			public static string sEndPoint			= string.Empty;
 			public static string sJsonURL			= "/assets/vw.json";
 			
 			public static Variant		pCurrentVariant;

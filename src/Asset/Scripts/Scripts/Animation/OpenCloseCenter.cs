@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Object = System.Object;
 using IEnumerator = System.Collections.IEnumerator;
 using System;
-using controller;
 using utils.DataLoader;
 using model;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using model;
-using controller;
 
 namespace utils.DataLoader {
 

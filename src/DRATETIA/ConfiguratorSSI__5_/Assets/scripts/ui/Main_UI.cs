@@ -502,7 +502,7 @@ public class Main_UI : MonoBehaviour
 
 							}
 
-							if(tempObj != null && tempObj.State == DOOR_STATE.OPEN)
+							if(tempObj != null && tempObj.State == EOpenCloseState.eOpenCloseState_Open)
 							{
 								bSelected = true;
 							}
@@ -867,7 +867,7 @@ public class Main_UI : MonoBehaviour
 
 				if(pRefObjectName != null && sCurRefObjName == sRefObjName)
 				{
-					if(refObj.State == DOOR_STATE.OPEN)
+					if(refObj.State == EOpenCloseState.eOpenCloseState_Open)
 					{
 						bSelected =false;
 					}
@@ -914,7 +914,7 @@ public class Main_UI : MonoBehaviour
 					 _MainScript.GetOpenCloseScriptRef().ToggleState(tempObj);	
 				}
 
-				if(tempObj.State == DOOR_STATE.OPEN)
+				if(tempObj.State == EOpenCloseState.eOpenCloseState_Open)
 				{
 					_MainScript.GetVariantChangeScript().ChangeTailLampTex(true);
 				}
