@@ -134,6 +134,9 @@ public class MainScript : MonoBehaviour
 		//load bundles loaded for optimisation
 		AppModel.bExteriorLoaded = true;
 		AppModel.bEnvironmentLoaded = true;
+
+		_AssetLoader = gameObject.AddComponent<AssetLoader> ();
+		_AssetLoader.LoadAssetBundle (OnInteriorLoaded, pTarget, AppModel.sInteriorBundleURL, AppModel.iInteriorBundleId, string.Empty, true, "Interior");
 	}
 	
 	void OnInteriorLoaded(GameObject instancedObject, GameObject parentObj, AssetBundle bundle)
@@ -281,6 +284,11 @@ public class MainScript : MonoBehaviour
 				else
 				{
 					StartCoroutine(RemoveAccessory(pAccessory));
+
+					if(pAccessory.Category == "Wheels")
+					{
+						ShowOriginalWheels ();
+					}
 				}
 			}
 		}

@@ -450,6 +450,34 @@ public class Main_UI : MonoBehaviour
 					break;
 				
 				case "ACCESSORIES":
+				{
+					if(AppModel.eView != ECurrentView.eCurrentView_Exterior)
+					{
+						iViewId=0;
+					}
+					float startPos = rPanelRect.x + 0.0341f *Screen.width;
+					List<VariantAccessory> pAccessoryList = AppModel.pCurrentVariant.GetSupportedAccessories();
+					int iCount = pAccessoryList.Count;
+					for(int i=0; i< iCount; i++)
+					{
+						Rect rBtnRect = new Rect();
+						rBtnRect.x = startPos + i*130;
+						rBtnRect.y = (rPanelRect.y+50);
+						rBtnRect.width = 92;
+						rBtnRect.height = 59;
+
+						Rect rHitRect = new Rect();
+						rHitRect.x = rBtnRect.x;
+						rHitRect.y = rPanelRect.y;
+						rHitRect.width = rBtnRect.width;
+						rHitRect.height = rPanelRect.height;
+
+						GUI_AccessoryBtn pTempBtn =  pBaseBtnObj.AddComponent<GUI_AccessoryBtn>();
+						pTempBtn.Initialize(OnAccessoryClicked, i, rBtnRect, rHitRect, this, AppModel.sBaseURL+pAccessoryList[i].Image, pAccessoryList[i].Name, pAccessoryList[i].Price, pAccessoryList[i].Equipped, ZoomImage);
+
+						currentBtns.Add(pTempBtn);
+					}
+				}
 					break;
 
 
@@ -651,6 +679,8 @@ public class Main_UI : MonoBehaviour
 		{
 			iNavBtnIdx = GUI.Toolbar(rNavBtnRectOpen, iNavBtnIdx, sNavBtns) ;
 		}
+
+		GUI.Label(rPriceRect, "Rs " + AppModel.fNetPrice);
 		
 		if(bDisplayZoomedImg && texZoomImg != null)
 		{
