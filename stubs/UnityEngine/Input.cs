@@ -43,9 +43,10 @@ namespace UnityEngine
 			get { return aTouches.Length; }
 		}
 
+		// a finger that is not down reads as a still one
 		public static Touch GetTouch(int index)
 		{
-			return aTouches[index];
+			return index < aTouches.Length ? aTouches[index] : new Touch();
 		}
 
 		public static Vector3 mousePosition
