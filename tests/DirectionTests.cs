@@ -2,8 +2,6 @@ using UnityEngine;
 using utils.Direction;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 public class DirectionTests
 {
 	[Fact]
