@@ -279,7 +279,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
-		public Vector3 point { get; internal set; }
 		public float distance { get; internal set; }
 	}
 
@@ -309,7 +308,7 @@ namespace UnityEngine
 					continue;
 				}
 				bHit = true;
-				hitInfo = new RaycastHit { collider = c, point = ray.GetPoint(fDistance), distance = fDistance };
+				hitInfo = new RaycastHit { collider = c, distance = fDistance };
 			}
 			return bHit;
 		}

@@ -15,7 +15,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None,
 		Escape,
 		N,
 		P
@@ -78,9 +77,7 @@ namespace UnityEngine
 	public enum EventType
 	{
 		MouseDown = 0,
-		MouseUp = 1,
 		Repaint = 7,
-		Layout = 8,
 		[Obsolete("Use MouseDown instead")]
 		mouseDown = 0
 	}

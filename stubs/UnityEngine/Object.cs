@@ -337,16 +337,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int childCount
-		{
-			get { return aChildren.Count; }
-		}
-
-		public Transform GetChild(int index)
-		{
-			return aChildren[index];
-		}
-
 		public Vector3 localPosition
 		{
 			get { return vLocalPosition; }
