@@ -126,13 +126,11 @@ namespace UnityEngine
 				w.Finish();
 				aLoading.Remove(w);
 			}
-			Event.current = new Event();
 			for (int i = 0; i < aBehaviours.Count; i++)
 			{
-				if (!aBehaviours[i].bStarted && aBehaviours[i].IsRunning())
+				if (aBehaviours[i].IsRunning())
 				{
-					aBehaviours[i].bStarted = true;
-					aBehaviours[i].Send("Start");
+					aBehaviours[i].EnsureStarted();
 				}
 			}
 			SendAll("FixedUpdate");
@@ -201,6 +199,7 @@ namespace UnityEngine
 				MonoBehaviour b = aBehaviours[i];
 				if (b.IsRunning() && b.HasMessage(message))
 				{
+					b.EnsureStarted();
 					b.Send(message);
 				}
 			}

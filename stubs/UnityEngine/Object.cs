@@ -439,13 +439,18 @@ namespace UnityEngine
 			return FindMessage(GetType(), message) != null;
 		}
 
-		internal void Send(string message)
+		// Start runs once, before the script's first FixedUpdate, Update or OnGUI
+		internal void EnsureStarted()
 		{
-			if (message != "Start" && message != "OnEnable" && message != "Awake" && message != "OnDisable" && message != "OnDestroy" && !bStarted)
+			if (!bStarted)
 			{
 				bStarted = true;
 				Send("Start");
 			}
+		}
+
+		internal void Send(string message)
+		{
 			MethodInfo m = FindMessage(GetType(), message);
 			if (m == null)
 			{
