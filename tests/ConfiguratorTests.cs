@@ -6,11 +6,7 @@ public class ConfiguratorTests : SceneTest
 {
 	void TapAccessoryButton(string name, float y)
 	{
-		for (int i = 0; i < 2 && !Drawn(name); i++)
-		{
-			Run("key N");
-		}
-		DrawCall d = Host.Drawn.Find(c => c.sText == name && c.sKind == "Label");
+		DrawCall d = Show(name);
 		TapAt(d.rRect.x + d.rRect.width + 9, d.rRect.y + y);
 		Run("frames 2");
 	}

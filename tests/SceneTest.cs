@@ -85,21 +85,24 @@ public abstract class SceneTest : IDisposable
 		Run(string.Format(CultureInfo.InvariantCulture, "tap {0} {1}", x, y));
 	}
 
-	/// Taps the middle of what OnGUI drew with that text, paging the panel on with N until it is shown.
-	protected void Tap(string text)
+	/// What OnGUI drew with that text, paging the panel on with N until it is shown.
+	protected DrawCall Show(string text)
 	{
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < 4 && !Drawn(text); i++)
 		{
-			DrawCall d = Host.Drawn.Find(c => c.sText == text);
-			if (d != null)
-			{
-				TapAt(d.rRect.x + d.rRect.width / 2, d.rRect.y + d.rRect.height / 2);
-				Run("frames 2");
-				return;
-			}
 			Run("key N");
 		}
-		Assert.Fail(text + " is not on the screen");
+		DrawCall d = Host.Drawn.Find(c => c.sText == text);
+		Assert.True(d != null, text + " is not on the screen");
+		return d;
+	}
+
+	/// Taps the middle of what OnGUI drew with that text.
+	protected void Tap(string text)
+	{
+		DrawCall d = Show(text);
+		TapAt(d.rRect.x + d.rRect.width / 2, d.rRect.y + d.rRect.height / 2);
+		Run("frames 2");
 	}
 
 	/// Taps where the main camera sees the part.
