@@ -34,6 +34,17 @@ public class CameraTests : SceneTest
 		Assert.Equal(40, pCamera.fieldOfView);
 		Run("pinch 500 300 100 400 10");
 		Assert.Equal(15, pCamera.fieldOfView);
+
+		Part("TargetObject").transform.rotation = Quaternion.Euler(10, 23, 0);
+		Part("ExteriorCameraHolder").transform.rotation = Quaternion.Euler(5, 30, 0);
+		Run("drag 400 300 500 300 10", "frames 30");
+		Assert.Equal(10, Pitch("TargetObject"), 1);
+		Assert.Equal(30, Yaw("ExteriorCameraHolder"), 1);
+
+		Host.SetTouches(new Touch { phase = TouchPhase.Began, position = new Vector2(400, 400) });
+		Run("frames 1");
+		Host.SetTouches(new Touch { phase = TouchPhase.Canceled, position = new Vector2(400, 400) });
+		Run("frames 3");
 	}
 
 	[Fact]
@@ -61,6 +72,19 @@ public class CameraTests : SceneTest
 		Assert.Equal(40, pCamera.fieldOfView);
 		Run("scroll -1");
 		Assert.Equal(43, pCamera.fieldOfView);
+
+		Transform pHolder = Part("InteriorCameraHolder").transform;
+		pHolder.rotation = Quaternion.Euler(20, 40, 0);
+		Part("Interior_SeatCamHolder").transform.position = pHolder.position * 1.5f;
+		Part("Interior_SeatCamHolder").transform.rotation = pHolder.rotation;
+		Tap("SEAT");
+		Run("frames 150");
+		Assert.True(Vector3.Distance(pHolder.position, Part("Interior_SeatCamHolder").transform.position) < 0.01f);
+		Part("Interior_GloveBoxCamHolder").transform.position = pHolder.position;
+		Part("Interior_GloveBoxCamHolder").transform.rotation = Quaternion.Euler(10, 20, 0);
+		Tap("GLOVE BOX");
+		Run("frames 150");
+		Assert.Equal(20, Yaw("InteriorCameraHolder"), 0);
 	}
 
 	[Fact]
@@ -95,6 +119,7 @@ public class CameraTests : SceneTest
 		CarRotation pRotation = pBase.AddComponent<CarRotation>();
 		pRotation.pTarget = pTurntable;
 		pRotation.pCameraObject = pArm;
+		pArm.transform.rotation = Quaternion.Euler(352, 0, 0);
 		pBase.AddComponent<ExteriorCamera>();
 		OpenCloseScript pOpenClose = pBase.GetComponent<OpenCloseScript>();
 		pRotation.enabled = false;
@@ -104,5 +129,6 @@ public class CameraTests : SceneTest
 
 		Run("drag 300 150 500 150 10", "frames 5");
 		Assert.True(Mathf.DeltaAngle(0, Yaw("Turntable")) < -10);
+		Assert.Equal(-8, Pitch("Arm"), 1);
 	}
 }

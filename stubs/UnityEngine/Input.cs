@@ -42,10 +42,14 @@ namespace UnityEngine
 			get { return aTouches.Length; }
 		}
 
-		// a finger that is not down reads as a still one
+		// as Unity, a finger that is not down is out of bounds
 		public static Touch GetTouch(int index)
 		{
-			return index < aTouches.Length ? aTouches[index] : new Touch();
+			if (index < 0 || index >= aTouches.Length)
+			{
+				throw new ArgumentException("Index out of bounds.");
+			}
+			return aTouches[index];
 		}
 
 		public static Vector3 mousePosition

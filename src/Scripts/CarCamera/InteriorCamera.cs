@@ -185,11 +185,11 @@ namespace utils.CarCamera {
 				                                                                0.0f));
 				pCamera.fieldOfView = Mathf.LerpAngle(pCamera.fieldOfView, DEFAULT_FOV, DELTA_CHANGE);
 				
-				float fDeltaChangeInPos = Vector3.Angle(vDesiredPosition, pInteriorCameraHolder.transform.position);
-				float fDeltaChangeInRot = Vector3.Angle(new Vector3(pInteriorCameraHolder.transform.rotation.eulerAngles.x, pInteriorCameraHolder.transform.rotation.eulerAngles.y, 0.0f),
+				float fDeltaChangeInPos = Vector3.Distance(vDesiredPosition, pInteriorCameraHolder.transform.position);
+				float fDeltaChangeInRot = Vector3.Distance(new Vector3(pInteriorCameraHolder.transform.rotation.eulerAngles.x, pInteriorCameraHolder.transform.rotation.eulerAngles.y, 0.0f),
 				                                        new Vector3(qDesiredRotation.eulerAngles.x, qDesiredRotation.eulerAngles.y, 0.0f));
 				
-				if(fDeltaChangeInRot < 0.1 && fDeltaChangeInPos < 0.1)
+				if(fDeltaChangeInRot < 0.1 && fDeltaChangeInPos < 0.001)
 				{
 					bAnimate = false;
 				}
@@ -331,12 +331,14 @@ namespace utils.CarCamera {
 							if (touchDelta + varianceInDistances <= 1.0f && speedTouch0 > minPinchSpeed && speedTouch1 > minPinchSpeed) {
 								pCamera.fieldOfView = Mathf.Clamp(pCamera.fieldOfView + 1 * speed, MIN_FOV, MAX_FOV);
 							}
-							if (touchDelta + varianceInDistances > 1.0f && speedTouch0 > minPinchSpeed && speedTouch1 > minPinchSpeed) {
+							if (touchDelta - varianceInDistances > 1.0f && speedTouch0 > minPinchSpeed && speedTouch1 > minPinchSpeed) {
 								pCamera.fieldOfView = Mathf.Clamp(pCamera.fieldOfView - 1 * speed, MIN_FOV, MAX_FOV);
 							}
 						}
 					}
 				}
+			} else {
+				bScreenTouched = false;
 			}
 			
 			if (bScreenTouched) {

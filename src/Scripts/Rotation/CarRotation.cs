@@ -71,6 +71,10 @@ namespace utils.Rotation {
 			pCamera = GameObject.Find("ExteriorCamera").camera;
 			qInitialRotationOfExteriorCameraObj = pCameraObject.transform.rotation;
 			fInitialAngleOfCameraFromTargetInDegrees = pCameraObject.transform.rotation.eulerAngles.magnitude;
+			if(fInitialAngleOfCameraFromTargetInDegrees > 180.0f)
+			{
+				fInitialAngleOfCameraFromTargetInDegrees = -(360.0f - fInitialAngleOfCameraFromTargetInDegrees);
+			}
 			fInitialHeightOfCamera = pCamera.transform.position.y;
 		}
 		
@@ -203,7 +207,7 @@ namespace utils.Rotation {
 							if (touchDelta + varianceInDistances <= 1.0f && speedTouch0 > minPinchSpeed && speedTouch1 > minPinchSpeed) {
 								pCamera.fieldOfView = Mathf.Clamp(pCamera.fieldOfView + 1 * speed, MIN_FOV, MAX_FOV);
 							}
-							if (touchDelta + varianceInDistances > 1.0f && speedTouch0 > minPinchSpeed && speedTouch1 > minPinchSpeed) {
+							if (touchDelta - varianceInDistances > 1.0f && speedTouch0 > minPinchSpeed && speedTouch1 > minPinchSpeed) {
 								pCamera.fieldOfView = Mathf.Clamp(pCamera.fieldOfView - 1 * speed, MIN_FOV, MAX_FOV);
 							}
 

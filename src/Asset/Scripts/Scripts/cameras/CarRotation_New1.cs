@@ -69,7 +69,7 @@ public class CarRotation_New : MonoBehaviour {
 		if(bfingerCount1 && Input.GetTouch(0).phase == TouchPhase.Began) {
 			bScreenTouched = true;
 		}
-		if (bfingerCount1 && Input.GetTouch(0).phase == TouchPhase.Ended) {
+		if (bfingerCount1 && (Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled)) {
 			bScreenTouched = false;
 		}
 		if(!bfingerCount1) {
@@ -88,7 +88,7 @@ public class CarRotation_New : MonoBehaviour {
 					if(touchDelta + varianceInDistances <= 1 && speedTouch0 > minPinchSpeed && speedTouch1 > minPinchSpeed) {
 						pCamera.fieldOfView = Mathf.Clamp(pCamera.fieldOfView + speed, MIN_FOV, MAX_FOV);
 					}
-					if(touchDelta + varianceInDistances > 1 && speedTouch0 > minPinchSpeed && speedTouch1 > minPinchSpeed) {
+					if(touchDelta - varianceInDistances > 1 && speedTouch0 > minPinchSpeed && speedTouch1 > minPinchSpeed) {
 						pCamera.fieldOfView = Mathf.Clamp(pCamera.fieldOfView - speed, MIN_FOV, MAX_FOV);
 					}
 				}
@@ -125,13 +125,13 @@ public class CarRotation_New : MonoBehaviour {
 				fVelOfRotation = -MAX_VEL_ROTATION;
 			}
 			
-			pTargetObject.transform.rotation = Quaternion.Euler(pTargetObject.transform.rotation.x, yRot, pTargetObject.transform.rotation.z);
-			pCameraObject.transform.rotation = Quaternion.Euler(xRot, pCameraObject.transform.rotation.y, pCameraObject.transform.rotation.z);
+			pTargetObject.transform.rotation = Quaternion.Euler(pTargetObject.transform.rotation.eulerAngles.x, yRot, pTargetObject.transform.rotation.eulerAngles.z);
+			pCameraObject.transform.rotation = Quaternion.Euler(xRot, pCameraObject.transform.rotation.eulerAngles.y, pCameraObject.transform.rotation.eulerAngles.z);
 		}
 		else {
 			ApplyDamp();
 			yRot = pTargetObject.transform.rotation.eulerAngles.y - fVelOfRotation;
-			pTargetObject.transform.rotation = Quaternion.Euler(pTargetObject.transform.rotation.x, yRot, pTargetObject.transform.rotation.z);
+			pTargetObject.transform.rotation = Quaternion.Euler(pTargetObject.transform.rotation.eulerAngles.x, yRot, pTargetObject.transform.rotation.eulerAngles.z);
 		}
 	}
 	
