@@ -71,6 +71,11 @@ public class ConfiguratorTests : SceneTest
 		Assert.True(Part("Gearlever_Active").activeInHierarchy);
 		Assert.False(Part("rear_parking_sensor_ambition").activeSelf);
 		Assert.Equal("Jalralix_Active_Tyre", Part("low_poly_tyre").renderer.material.mainTexture.name);
+
+		GameObject.Destroy(Part("rear_parking_sensor_ambition"));
+		Run("frames 1");
+		Tap("AMBITION\n1.8 TSI Petrol (MT)");
+		Assert.True(Part("Rearviewmirror_ambition").activeSelf);
 	}
 
 	[Fact]
@@ -88,6 +93,11 @@ public class ConfiguratorTests : SceneTest
 		Tap("Race Blue");
 		Assert.Equal(1409000, AppModel.fNetPrice);
 		Assert.Equal(138 / 255f, pPaint.GetColor("_Color").b, 3);
+		Tap("VARIANTS");
+		Tap("AMBITION\n1.8 TSI Petrol (MT)");
+		Tap("ACTIVE\n1.4 TSI Petrol (MT)");
+		Assert.Equal(1409000, AppModel.fNetPrice);
+		Tap("COLOURS");
 
 		Tap("Candy White");
 		Assert.Equal(1399000, AppModel.fNetPrice);
@@ -122,6 +132,17 @@ public class ConfiguratorTests : SceneTest
 		Assert.True(Drawn("acc_seat_covers") && Drawn("Image"));
 		Tap("x");
 		Assert.False(Drawn("Image"));
+
+		Run("key P");
+		TapAccessoryButton("Mud Flaps", 17);
+		Tap("VARIANTS");
+		Tap("AMBITION\n1.8 TSI Petrol (MT)");
+		Assert.Equal(1649000, AppModel.fNetPrice);
+		Tap("ACCESSORIES");
+		TapAccessoryButton("Mud Flaps", 17);
+		Tap("VARIANTS");
+		Tap("ACTIVE\n1.4 TSI Petrol (MT)");
+		Assert.Equal(1401500, AppModel.fNetPrice);
 	}
 
 	[Fact]

@@ -80,12 +80,12 @@ public class VariantChanges : MonoBehaviour
 		LumberArrow.SetActive (false);
 		LumberArrowVert.SetActive (false);
 
-		if (type == "hor") {
+		if (flag && type == "hor") {
 			if(AppModel.pCurrentVariant.Model == "ELEGANCE")
 			{
 				LumberArrow.SetActive (true);
 			}
-		} else if (type == "ver") {
+		} else if (flag && type == "ver") {
 			if(AppModel.pCurrentVariant.Model == "ELEGANCE")
 			{
 				LumberArrowVert.SetActive (true);
@@ -543,7 +543,9 @@ public class VariantChanges : MonoBehaviour
 			RightRearDoorPanel.renderer.material.mainTexture = gearWoodenTex;
 			LeftRearDoorPanel.renderer.material.mainTexture = gearWoodenTex;
 			LeftFrontDoorPanel.renderer.material.mainTexture = gearWoodenTex;
-			ambitionRearParkingSensor.SetActive(true);
+			if (ambitionRearParkingSensor != null) {
+				ambitionRearParkingSensor.SetActive(true);
+			}
 
 			airbagObject.renderer.material.mainTexture = activeSeatTexture;
 

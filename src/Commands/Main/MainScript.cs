@@ -256,7 +256,7 @@ public class MainScript : MonoBehaviour
      */
 	public void OnVariantSelected(Variant pVariant)
 	{
-		AppModel.fNetPrice = pVariant.Price;
+		AppModel.fNetPrice = pVariant.Price + pVariant.CurrentColor.Price;
 		AppModel.pCurrentVariant = pVariant;
 		LoadVariant ();
 	}
@@ -341,6 +341,12 @@ public class MainScript : MonoBehaviour
 		
 		for(int i = 0; i < accessories.Count; i ++)
 		{
+			//one already there is in the scene but not yet in the new variant's price
+			if(GameObject.Find(accessories[i].Name))
+			{
+				AppModel.fNetPrice += accessories[i].Price;
+			}
+
 			if(accessories[i].Equipped)
 			{
 				StartCoroutine(IntantiateAccessory(accessories[i]));
@@ -395,6 +401,10 @@ public class MainScript : MonoBehaviour
 		{
 			//this is not changing pParent rotation!
 			access.transform.parent = parent.transform;
+			access.name = accessory.Name;
+		}
+		else if(access != null)
+		{
 			access.name = accessory.Name;
 		}
 	}

@@ -117,6 +117,7 @@ public class GUI_InteriorCameraBtn : MonoBehaviour
 	bool bShouldSave = false;
 
 	bool bLumber = false;
+	string sLumberType = string.Empty;
 
 	GUIStyle seatPresetStyle;
 
@@ -213,7 +214,7 @@ public class GUI_InteriorCameraBtn : MonoBehaviour
 
 				if(model.AppModel.pCurrentVariant.Model == "ELEGANCE")
 				{
-					if(seat_base == null)
+					if(seat_base == null || seat_base.name != "Seat_button")
 					{
 						seat_base = Resources.Load("Seat/Seat_button") as Texture;//!Refer: <Assets/Resources/Seat/Seat_button.png>
 					}
@@ -429,7 +430,7 @@ public class GUI_InteriorCameraBtn : MonoBehaviour
 					else if(rect_seat_lumber_hor.Contains(mousePos))
 					{
 						Debug.Log("lumber hor");
-						if(bLumber)
+						if(bLumber && sLumberType == "hor")
 						{
 							bLumber = false;
 						}
@@ -437,12 +438,13 @@ public class GUI_InteriorCameraBtn : MonoBehaviour
 						{
 							bLumber = true;
 						}
+						sLumberType = "hor";
 						_VariantChangesScript.SetLumber(bLumber,"hor");
 					}                        
 					else if(rect_seat_lumber_vert.Contains(mousePos))
 					{
 						Debug.Log("lumber ver");
-						if(bLumber)
+						if(bLumber && sLumberType == "ver")
 						{
 							bLumber = false;
 						}
@@ -450,6 +452,7 @@ public class GUI_InteriorCameraBtn : MonoBehaviour
 						{
 							bLumber = true;
 						}
+						sLumberType = "ver";
 						_VariantChangesScript.SetLumber(bLumber,"ver");
 					}
 					else if(rect_seat_preset1.Contains(mousePos))
@@ -812,10 +815,13 @@ public class GUI_InteriorCameraBtn : MonoBehaviour
 			break;
 		case model.EInteriorState.eInteriorState_Seat:
 			GUI.DrawTexture(rect_seat_base,seat_base);
-			GUI.Label(rect_seat_preset1,"1",seatPresetStyle);
-			GUI.Label(rect_seat_preset2,"2",seatPresetStyle);
-			GUI.Label(rect_seat_preset3,"3",seatPresetStyle);
-			GUI.Label(rect_seat_preset_save,"Set",seatPresetStyle);
+			if(model.AppModel.pCurrentVariant.Model == "ELEGANCE")
+			{
+				GUI.Label(rect_seat_preset1,"1",seatPresetStyle);
+				GUI.Label(rect_seat_preset2,"2",seatPresetStyle);
+				GUI.Label(rect_seat_preset3,"3",seatPresetStyle);
+				GUI.Label(rect_seat_preset_save,"Set",seatPresetStyle);
+			}
 
 			if(rect_seat_roll.Contains(mousePos) 
 			                                    || rect_seat_frontback.Contains(mousePos) 
