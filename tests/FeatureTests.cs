@@ -153,5 +153,7 @@ public class FeatureTests : SceneTest
 		TapAt(1015, 648);
 		Assert.False(Drawn("FRONT HEADLAMPS"));
 		Assert.Equal(Screen.height, Host.Drawn.Find(d => d.sText == "VARIANTS").rRect.yMax, 0);
+		Run("key N");
+		TapAt(1010, 700);
 	}
 }

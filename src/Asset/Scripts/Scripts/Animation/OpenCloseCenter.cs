@@ -144,7 +144,7 @@ namespace utils.OpenClose {
 									ToggleState(obj);
 								}
 								
-								if(obj.State == EOpenCloseState.eOpenCloseState_Open) {
+								if(obj != null && obj.State == EOpenCloseState.eOpenCloseState_Open) {
 									_VariantChangesScript.ChangeTailLampTex(true);
 								} else {
 									_VariantChangesScript.ChangeTailLampTex(false);

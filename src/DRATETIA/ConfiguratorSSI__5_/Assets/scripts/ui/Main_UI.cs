@@ -944,7 +944,7 @@ public class Main_UI : MonoBehaviour
 					 _MainScript.GetOpenCloseScriptRef().ToggleState(tempObj);	
 				}
 
-				if(tempObj.State == EOpenCloseState.eOpenCloseState_Open)
+				if(tempObj != null && tempObj.State == EOpenCloseState.eOpenCloseState_Open)
 				{
 					_MainScript.GetVariantChangeScript().ChangeTailLampTex(true);
 				}
@@ -1096,6 +1096,8 @@ public class Main_UI : MonoBehaviour
 	
 	void ReorganizeButtons()
 	{
+		if(iCurrentTab == -1)
+			return;
 
 		int startId = 0;
 		switch (aNavBtns[iCurrentTab]) 
@@ -1141,7 +1143,11 @@ public class Main_UI : MonoBehaviour
 						rBtnRect.y = (rPanelRect.y+ 0.039f*Screen.height);
 						rBtnRect.width = 0.155f *Screen.width;
 						rBtnRect.height = 0.065f *Screen.height;
-
+						if(aNavBtns[iCurrentTab] == "VARIANTS")
+						{
+							rBtnRect.y -= 15;
+							rBtnRect.height += 10;
+						}
 
 						rHitRect.x = rBtnRect.x;
 						rHitRect.y = rPanelRect.y;
