@@ -95,8 +95,10 @@ public class AssetLoader : MonoBehaviour {
 		
 		fProgress = 100.00;
 		
-		if (www.error != null)
-		throw new System.Exception ("WWW download had an error:" + www.error); 			
+		if (www.error != null) {
+			www.Dispose ();
+			throw new System.Exception ("WWW download had an error:" + www.error);
+		}
 		
 		Debug.Log ("No Error");
 		AssetBundle bundle = www.assetBundle;
