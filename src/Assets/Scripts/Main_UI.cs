@@ -872,9 +872,9 @@ public class Main_UI : MonoBehaviour
 			int iPos =0;
 			for(int i=0; i<iCount; i++)
 			{
-				 OpenCloseObject pRefObjectName = pExteriorBtns[i].GetRefObject();
+				 OpenCloseObject pRefObject = pExteriorBtns[i].GetRefObject();
 				string sCurRefObjName = string.Empty;
-				if(pRefObjectName != null)
+				if(pRefObject != null)
 				{
 					sCurRefObjName = pExteriorBtns[i].GetRefObject().GetName();
 				}
@@ -895,7 +895,7 @@ public class Main_UI : MonoBehaviour
 					sRefObjName = "HeadLampWasher_L";
 				}
 
-				if(pRefObjectName != null && sCurRefObjName == sRefObjName)
+				if(pRefObject != null && sCurRefObjName == sRefObjName)
 				{
 					if(refObj.State == EOpenCloseState.eOpenCloseState_Open)
 					{

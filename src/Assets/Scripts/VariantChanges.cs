@@ -24,7 +24,7 @@ public class VariantChanges : MonoBehaviour
 	Texture autoGearTex,manualGearTex;
 	GameObject gearLeverManual,gearLeverAuto, gearLeverManual_active, gearLeverManual_ambition;
 	GameObject activeRearviewMirror,ambitionRearviewMirror,eleganceRearviewMirror,airbagObject;
-	Texture activeSeatTexture,eleganceSeatTexture1;
+	Texture activeSeatTexture,eleganceSeatTexture;
 	Light fogLight_L, fogLight_R;
 	GameObject CoPas_Lumber_Elegance, Copas_Seatbase_Elegance, Copas_Seatbase_Active, Copas_Seatbase_Ambition;
 
@@ -361,8 +361,8 @@ public class VariantChanges : MonoBehaviour
 			activeSeatTexture = (Texture)Resources.Load("Textures/NotAirbagTex");
 		}
 
-		if (eleganceSeatTexture1 == null) {
-			eleganceSeatTexture1 = (Texture)Resources.Load("Textures/AirbagTex");
+		if (eleganceSeatTexture == null) {
+			eleganceSeatTexture = (Texture)Resources.Load("Textures/AirbagTex");
 		}
 
 
@@ -601,7 +601,7 @@ public class VariantChanges : MonoBehaviour
 			
 			eleganceRearviewMirror.SetActive(true);
 
-			airbagObject.renderer.material.mainTexture = eleganceSeatTexture1;
+			airbagObject.renderer.material.mainTexture = eleganceSeatTexture;
 
 			seatMaterial.mainTexture = leatherSeat;
 			seatMaterial.SetColor("_SpecColor", new Color(0.3f,0.29f,0.25f,1));

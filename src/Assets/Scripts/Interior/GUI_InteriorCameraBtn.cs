@@ -76,7 +76,7 @@ public class GUI_InteriorCameraBtn : MonoBehaviour
 	Rect rect_seat_updown;
 	Rect rect_seat_frontback;
 	Rect rect_seat_roll;
-	Rect recr_seat_updown2;
+	Rect rect_seat_updown2;
 
 	Rect rect_seat_base;
 
@@ -233,7 +233,7 @@ public class GUI_InteriorCameraBtn : MonoBehaviour
 					rect_seat_frontback = new Rect(rect_seat_base.x+91*widthRatio,rect_seat_base.y+92*heightRatio,32*widthRatio,20*heightRatio);
 					
 					rect_seat_updown = new Rect(rect_seat_base.x+65*widthRatio,rect_seat_base.y+62*heightRatio,21*widthRatio,28*heightRatio);
-					recr_seat_updown2 = new Rect(rect_seat_base.x+136*widthRatio,rect_seat_base.y+62*heightRatio,21*widthRatio,28*heightRatio);
+					rect_seat_updown2 = new Rect(rect_seat_base.x+136*widthRatio,rect_seat_base.y+62*heightRatio,21*widthRatio,28*heightRatio);
 				}
 				else
 				{
@@ -242,7 +242,7 @@ public class GUI_InteriorCameraBtn : MonoBehaviour
 
 					rect_seat_roll = new Rect (rect_seat_base.x+115f*widthRatio,rect_seat_base.y+0f*heightRatio,72*widthRatio,75*heightRatio);
 					rect_seat_frontback = new Rect (rect_seat_base.x+184*widthRatio,rect_seat_base.y+0*heightRatio,56*widthRatio,65*heightRatio);
-					recr_seat_updown2 = new Rect(rect_seat_base.x,rect_seat_base.y,115f*widthRatio,65*heightRatio);			
+					rect_seat_updown2 = new Rect(rect_seat_base.x,rect_seat_base.y,115f*widthRatio,65*heightRatio);			
 
 				}
 
@@ -420,7 +420,7 @@ public class GUI_InteriorCameraBtn : MonoBehaviour
 							_OpenCloseScript.ToggleState(tmpObj);
 						}
 					}
-					else if(recr_seat_updown2.Contains(mousePos))
+					else if(rect_seat_updown2.Contains(mousePos))
 					{
 						if(openCloseObjects.TryGetValue("SeatCntrUpDwn",out tmpObj))
 						{
@@ -654,7 +654,7 @@ public class GUI_InteriorCameraBtn : MonoBehaviour
 							_OpenCloseScript.ToggleState(tmpObj);
 						}
 					}
-					else if(recr_seat_updown2.Contains(mousePos))
+					else if(rect_seat_updown2.Contains(mousePos))
 					{
 						if(openCloseObjects.TryGetValue("SeatCntrUpDwn",out tmpObj))
 						{
