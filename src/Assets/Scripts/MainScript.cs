@@ -395,7 +395,7 @@ public class MainScript : MonoBehaviour
 			access = (GameObject) Instantiate(loadedObj.asset);
 		}
 		
-		AppModel.fNetPrice += (accessory.Price);
+		AppModel.fNetPrice += accessory.Price;
 		
 		if(access != null && parent != null)
 		{

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using utils.OpenClose;
@@ -278,7 +277,7 @@ public class Main_UI : MonoBehaviour
 		sNavBtns = new string[aNavBtns.Count];
 		for(int i=0; i< aNavBtns.Count; i++)
 		{
-			sNavBtns[i] = aNavBtns[i].ToString();
+			sNavBtns[i] = aNavBtns[i];
 		}
 
 		fMaxWidthBtn = 0.2f * Screen.width;
@@ -489,7 +488,7 @@ public class Main_UI : MonoBehaviour
 							iViewId=0;
 						}
 						
-						int iCount = (aExteriorList as ICollection).Count;
+						int iCount = aExteriorList.Count;
 						OpenCloseScript pOpenCloseRef = _MainScript.GetOpenCloseScriptRef();
 						pOpenCloseRef.RegisterUICallbackForExterior(OnExteriorClicked);
 						Dictionary<string, OpenCloseObject> pRegisteredDict = pOpenCloseRef.GetOpenCloseObjects();
@@ -525,10 +524,7 @@ public class Main_UI : MonoBehaviour
 							rHitRect.height = rPanelRect.height;
 
 							OpenCloseObject tempObj = null;
-							if(!pRegisteredDict.TryGetValue(aExteriorList[i].RefObjectName, out tempObj))
-							{
-
-							}
+							pRegisteredDict.TryGetValue(aExteriorList[i].RefObjectName, out tempObj);
 
 							if(tempObj != null && tempObj.State == EOpenCloseState.eOpenCloseState_Open)
 							{
@@ -555,7 +551,7 @@ public class Main_UI : MonoBehaviour
 						iInteriorBtnsIdx = 0;
 					} 
 					
-					int iCount = (aInteriorList as ICollection).Count;
+					int iCount = aInteriorList.Count;
 					int iPos = 0;
 					for(int i=0; i< iCount; i++)
 					{
@@ -717,11 +713,11 @@ public class Main_UI : MonoBehaviour
 					break;
 				
 				case "EXTERIOR":
-					GUI.Box(rPanelRect, string.Empty);;
+					GUI.Box(rPanelRect, string.Empty);
 					break;
 
 				case "INTERIOR":
-					GUI.Box(rPanelRect, string.Empty);;
+					GUI.Box(rPanelRect, string.Empty);
 					break;
 				
 				case "SUMMARY":
@@ -869,18 +865,16 @@ public class Main_UI : MonoBehaviour
 		{
 			GUI_ExteriorBtn[] pExteriorBtns = pBaseBtnObj.GetComponentsInChildren<GUI_ExteriorBtn>();
 			int iCount = pExteriorBtns.Length;
-			int iPos =0;
 			for(int i=0; i<iCount; i++)
 			{
 				 OpenCloseObject pRefObject = pExteriorBtns[i].GetRefObject();
 				string sCurRefObjName = string.Empty;
 				if(pRefObject != null)
 				{
-					sCurRefObjName = pExteriorBtns[i].GetRefObject().GetName();
+					sCurRefObjName = pRefObject.GetName();
 				}
 				
-				string sRefObjName = string.Empty;
-				sRefObjName = refObj.GetName();
+				string sRefObjName = refObj.GetName();
 				
 				if(sRefObjName == "HeadLight_L" || sRefObjName == "HeadLight_R")
 				{

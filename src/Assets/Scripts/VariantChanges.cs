@@ -506,7 +506,7 @@ public class VariantChanges : MonoBehaviour
 		}
 		
 	
-		else if ((AppModel.pCurrentVariant.Model == "AMBITION"))
+		else if (AppModel.pCurrentVariant.Model == "AMBITION")
 		{
 			ambitionBumper.SetActive(true);
 			ambitionSteering.SetActive(true);

@@ -46,7 +46,7 @@ namespace utils.CarCamera
 		
 		void log(string str)
 		{
-			Debug.Log(string.Empty + str);
+			Debug.Log(str);
 		}
 	}
 }

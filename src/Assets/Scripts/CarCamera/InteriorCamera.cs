@@ -154,7 +154,7 @@ namespace utils.CarCamera {
 		void Awake() 
 		{
 			pCamera = GameObject.Find("InteriorCamera").camera;
-			pInteriorCameraHolder = GameObject.Find("InteriorCameraHolder") as GameObject;
+			pInteriorCameraHolder = GameObject.Find("InteriorCameraHolder");
 		}
 		
 		void InitializeValues()
@@ -329,10 +329,10 @@ namespace utils.CarCamera {
 							speedTouch1 = Input.GetTouch (1).deltaPosition.magnitude / Input.GetTouch (1).deltaTime;
 
 							if (touchDelta + varianceInDistances <= 1.0f && speedTouch0 > minPinchSpeed && speedTouch1 > minPinchSpeed) {
-								pCamera.fieldOfView = Mathf.Clamp(pCamera.fieldOfView + 1 * speed, MIN_FOV, MAX_FOV);
+								pCamera.fieldOfView = Mathf.Clamp(pCamera.fieldOfView + speed, MIN_FOV, MAX_FOV);
 							}
 							if (touchDelta - varianceInDistances > 1.0f && speedTouch0 > minPinchSpeed && speedTouch1 > minPinchSpeed) {
-								pCamera.fieldOfView = Mathf.Clamp(pCamera.fieldOfView - 1 * speed, MIN_FOV, MAX_FOV);
+								pCamera.fieldOfView = Mathf.Clamp(pCamera.fieldOfView - speed, MIN_FOV, MAX_FOV);
 							}
 						}
 					}
@@ -360,13 +360,13 @@ namespace utils.CarCamera {
 					yRot -= 360.0f;
 				}
 				Debug.Log(xRot + ":::::" + yRot);
-				if(xRot < -80.0f)
+				if(xRot < -MAX_VERTICAL_ANGLE)
 				{
-					xRot = -80.0f ;
+					xRot = -MAX_VERTICAL_ANGLE ;
 				}
-				else if(xRot > 80.0f)
+				else if(xRot > MAX_VERTICAL_ANGLE)
 				{
-					xRot = 80.0f ;
+					xRot = MAX_VERTICAL_ANGLE ;
 				}
 				
 				pInteriorCameraHolder.transform.rotation = Quaternion.Euler(new Vector3(xRot, yRot, zRot));
@@ -392,7 +392,7 @@ namespace utils.CarCamera {
 		void log(string str)
 		{
 			if (AppModel.bIsDebug) {
-				Debug.Log (string.Empty + str);
+				Debug.Log (str);
 			}
 		}
 	}

@@ -205,10 +205,10 @@ namespace utils.Rotation {
 							speedTouch1 = Input.GetTouch(1).deltaPosition.magnitude / Input.GetTouch(1).deltaTime;
 
 							if (touchDelta + varianceInDistances <= 1.0f && speedTouch0 > minPinchSpeed && speedTouch1 > minPinchSpeed) {
-								pCamera.fieldOfView = Mathf.Clamp(pCamera.fieldOfView + 1 * speed, MIN_FOV, MAX_FOV);
+								pCamera.fieldOfView = Mathf.Clamp(pCamera.fieldOfView + speed, MIN_FOV, MAX_FOV);
 							}
 							if (touchDelta - varianceInDistances > 1.0f && speedTouch0 > minPinchSpeed && speedTouch1 > minPinchSpeed) {
-								pCamera.fieldOfView = Mathf.Clamp(pCamera.fieldOfView - 1 * speed, MIN_FOV, MAX_FOV);
+								pCamera.fieldOfView = Mathf.Clamp(pCamera.fieldOfView - speed, MIN_FOV, MAX_FOV);
 							}
 
 						}
@@ -379,7 +379,7 @@ namespace utils.Rotation {
 		void log(string str)
 		{
 			if (AppModel.bIsDebug) {
-				Debug.Log (string.Empty + str);
+				Debug.Log (str);
 			}
 		}
 	}

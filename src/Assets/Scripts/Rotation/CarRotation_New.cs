@@ -145,8 +145,8 @@ public class CarRotation_New : MonoBehaviour {
 			pCameraObject.transform.rotation = Quaternion.Euler(new Vector3(Mathf.LerpAngle(pCameraObject.transform.rotation.eulerAngles.x, vDestCamRot.x, DELTA_CHANGE), Mathf.LerpAngle(pCameraObject.transform.rotation.eulerAngles.y, vDestCamRot.y, DELTA_CHANGE), Mathf.LerpAngle(pCameraObject.transform.rotation.eulerAngles.z, vDestCamRot.z, DELTA_CHANGE)));
 			pCamera.fieldOfView = Mathf.LerpAngle(pCamera.fieldOfView, fDestCamFov, DELTA_CHANGE);
 			
-			Vector3 vCarRot = new Vector3(pTargetObject.transform.rotation.eulerAngles.x, pTargetObject.transform.rotation.eulerAngles.y, pTargetObject.transform.rotation.eulerAngles.z);
-			Vector3 vCurrCamRot = new Vector3(pCameraObject.transform.rotation.eulerAngles.x, pCameraObject.transform.rotation.eulerAngles.y, pCameraObject.transform.rotation.eulerAngles.z);
+			Vector3 vCarRot = pTargetObject.transform.rotation.eulerAngles;
+			Vector3 vCurrCamRot = pCameraObject.transform.rotation.eulerAngles;
 			
 			if (Vector3.Distance(vCurrCamRot, vDestCamRot) < 0.1f && Vector3.Distance(vCarRot, vDestCarRot) < 0.1f && Mathf.Abs(pCamera.fieldOfView - fDestCamFov) < 0.1f) {
 				bAnimateCam = false;

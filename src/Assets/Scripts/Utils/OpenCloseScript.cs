@@ -194,28 +194,28 @@ namespace utils.OpenClose {
 			
 		 	GameObject obj = pOpenCloseObject.GetObject();
 			if(pOpenCloseObject.State == EOpenCloseState.eOpenCloseState_Open) {	//need to close
-				if(obj.animation[sAnimName + string.Empty] != null) {
-					obj.animation[sAnimName + string.Empty].speed = -0.5f;
+				if(obj.animation[sAnimName] != null) {
+					obj.animation[sAnimName].speed = -0.5f;
 					if(obj.name == "SunRoof_Ambition" || obj.name == "VisorNetCntrl") {
-						obj.animation[sAnimName + string.Empty].speed = -0.25f;
+						obj.animation[sAnimName].speed = -0.25f;
 					}
 					if(!obj.animation.isPlaying) {
-						obj.animation[sAnimName + string.Empty].time = obj.animation[sAnimName + string.Empty].length;
+						obj.animation[sAnimName].time = obj.animation[sAnimName].length;
 					}
-					obj.animation.Play(sAnimName + string.Empty);
+					obj.animation.Play(sAnimName);
 				}
 				pOpenCloseObject.State = EOpenCloseState.eOpenCloseState_Close;
 			}
 			else {									//need to open
-				if(obj.animation[sAnimName + string.Empty] != null) {
-					obj.animation[sAnimName + string.Empty].speed = 0.5f;
+				if(obj.animation[sAnimName] != null) {
+					obj.animation[sAnimName].speed = 0.5f;
 					if(obj.name == "SunRoof_Ambition" || obj.name == "VisorNetCntrl") {
-						obj.animation[sAnimName + string.Empty].speed = 0.25f;
+						obj.animation[sAnimName].speed = 0.25f;
 					}
 					if(!obj.animation.isPlaying) {
-						obj.animation[sAnimName + string.Empty].time = 0;
+						obj.animation[sAnimName].time = 0;
 					}
-					obj.animation.Play(sAnimName + string.Empty);
+					obj.animation.Play(sAnimName);
 				}
 				pOpenCloseObject.State = EOpenCloseState.eOpenCloseState_Open;
 			}
@@ -231,7 +231,7 @@ namespace utils.OpenClose {
 		
 		void log (string str) {
 			if (AppModel.bIsDebug) {
-				Debug.Log (string.Empty + str);
+				Debug.Log (str);
 			}
 		}
 	}
